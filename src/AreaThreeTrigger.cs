@@ -1,0 +1,32 @@
+using UnityEngine;
+
+[System.Serializable]
+public class AreaThreeTrigger : MonoBehaviour
+{
+    public System.Boolean triggered;
+
+    public virtual void Start()
+    {
+        triggered = false;
+    }
+
+    public virtual void OnTriggerEnter(Collider other)
+    {
+        if(other.tag == "Player" && !triggered)
+        {
+            SpawnAreaManager.PlayerinArea3 = true;
+            triggered = true;
+        }
+    }
+
+    public virtual void OnTriggerExit(Collider other)
+    {
+        bool inmate = true;
+        if(other.tag == "Player" && triggered == inmate)
+        {
+            SpawnAreaManager.PlayerinArea3 = false;
+            triggered = false;
+        }
+    }
+
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class SPAWN_child_RND : MonoBehaviour
+{
+    public GameObject[] SpawnObject;
+    private GameObject rndbaddy;
+    public int DelaySpawn;
+
+    public virtual void Start()
+    {
+        // Runs every DelaySpawn seconds after a two-second delay; disabling this component does
+        // not stop InvokeRepeating, so spawning continues while disabled.
+        InvokeRepeating("randomSPAWNBADguy", 2, DelaySpawn);
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void randomSPAWNBADguy()
+    {
+        if (SpawnAreaManager.numOfBadGuys < SpawnAreaManager.badguysMax)
+        {
+            // GetComponentsInChildren includes this object's own Transform, so the parent itself
+            // can be picked as a spawn point.
+            Component[] myarray = GetComponentsInChildren(typeof (Transform));
+            Transform aSpawnPoint = myarray[Random.Range(0, myarray.Length)] as Transform;
+            Instantiate(SpawnObject[Random.Range(0, SpawnObject.Length)], aSpawnPoint.transform.position, aSpawnPoint.transform.rotation);
+            // The count is shared by every spawner, so badguysMax caps all areas together.
+            SpawnAreaManager.numOfBadGuys++;
+        }
+    }
+}
