@@ -1,7 +1,7 @@
-// A plain stand-in for the Unity engine, which no registry here serves: only the engine members that
-// the scripts in src/ call, plus what the host (example/, tests/) needs to play the engine's part:
-// AddComponent, the scene's live objects and a game clock that runs the invokes that fall due.
-// No physics, rendering or frame loop: the host calls Start, Update and the trigger handlers.
+// A plain stand-in for the Unity engine, not the engine: the members the scripts in src/ call, plus
+// what the host (example/, tests/) needs to play the engine's part: AddComponent, the scene's live
+// objects and a game clock that runs the invokes that fall due. The host calls Start, Update and
+// the trigger handlers itself.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -14,7 +14,6 @@ namespace UnityEngine
     {
         public string name;
 
-        // Makes a copy of the original (its name with "(Clone)" and its tag) at the given place.
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
             GameObject clone = new GameObject(original.name + "(Clone)");
@@ -28,20 +27,16 @@ namespace UnityEngine
         public static void Destroy(GameObject obj)
         {
             GameObject.scene.Remove(obj);
-            foreach (Transform child in obj.transform.children)
-            {
-                Destroy(child.gameObject);
-            }
+            foreach (Transform child in obj.transform.children) Destroy(child.gameObject);
         }
     }
 
     public class GameObject : Object
     {
-        // The scene's live objects, so the host can see what was spawned.
         public static readonly List<GameObject> scene = new List<GameObject>();
         public string tag = "Untagged";
         public Transform transform;
-        private readonly List<Component> components = new List<Component>();
+        internal readonly List<Component> components = new List<Component>();
 
         public GameObject(string name)
         {
@@ -52,22 +47,12 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
-            T component = new T();
-            component.gameObject = this;
+            T component = new T { gameObject = this };
             components.Add(component);
             return component;
         }
 
-        public T GetComponent<T>() where T : Component
-        {
-            foreach (Component component in components)
-            {
-                if (component is T found) return found;
-            }
-            return null;
-        }
-
-        internal IEnumerable<Component> Components => components;
+        public T GetComponent<T>() where T : Component => components.Find(c => c is T) as T;
     }
 
     public class Component : Object
@@ -76,18 +61,11 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
 
-        // This object's components of the type first, then those of its children and theirs.
+        // This object's own components of the type first, then those of its children and theirs.
         public Component[] GetComponentsInChildren(Type type)
         {
-            List<Component> found = new List<Component>();
-            foreach (Component component in gameObject.Components)
-            {
-                if (type.IsInstanceOfType(component)) found.Add(component);
-            }
-            foreach (Transform child in transform.children)
-            {
-                found.AddRange(child.GetComponentsInChildren(type));
-            }
+            List<Component> found = gameObject.components.FindAll(type.IsInstanceOfType);
+            foreach (Transform child in transform.children) found.AddRange(child.GetComponentsInChildren(type));
             return found.ToArray();
         }
     }
@@ -95,11 +73,10 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Vector3 position;
-        public Quaternion rotation = Quaternion.identity;
+        public Quaternion rotation;
         internal readonly List<Transform> children = new List<Transform>();
         private Transform parentTransform;
 
-        // Moves this transform from its old parent's children to the new parent's.
         public Transform parent
         {
             get { return parentTransform; }
@@ -118,7 +95,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        // The host calls Update-like callbacks only on enabled behaviours; invokes go on regardless.
+        // The host calls Update only on enabled behaviours; invokes go on regardless.
         public bool enabled = true;
     }
 
@@ -126,8 +103,7 @@ namespace UnityEngine
     {
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
-            MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Time.invokes.Add(new Time.Invoke { target = this, method = method, next = Time.time + time, rate = repeatRate });
+            Time.invokes.Add((this, GetType().GetMethod(methodName), Time.time + time, repeatRate));
         }
     }
 
@@ -138,40 +114,25 @@ namespace UnityEngine
         public string text;
     }
 
-    // The game clock; the host moves it on and the invokes that fall due run in order.
     public static class Time
     {
-        internal class Invoke
-        {
-            public MonoBehaviour target;
-            public MethodInfo method;
-            public float next;
-            public float rate;
-        }
-
-        internal static readonly List<Invoke> invokes = new List<Invoke>();
+        internal static readonly List<(MonoBehaviour target, MethodInfo method, float next, float rate)> invokes = new();
         public static float time;
 
+        // Moves the clock on, running each invoke that falls due in turn; an invoke ends with its
+        // object's removal from the scene.
         public static void Advance(float seconds)
         {
             float end = time + seconds;
-            while (true)
+            int due;
+            while ((due = invokes.FindIndex(i => i.next <= end && !invokes.Exists(j => j.next < i.next))) >= 0)
             {
-                Invoke due = null;
-                foreach (Invoke invoke in invokes)
-                {
-                    if (invoke.next <= end && (due == null || invoke.next < due.next)) due = invoke;
-                }
-                if (due == null) break;
-                // An invoke ends with its object's removal from the scene.
-                if (!GameObject.scene.Contains(due.target.gameObject))
-                {
-                    invokes.Remove(due);
-                    continue;
-                }
-                time = due.next;
-                due.next += due.rate;
-                due.method.Invoke(due.target, null);
+                var invoke = invokes[due];
+                invokes.RemoveAt(due);
+                if (!GameObject.scene.Contains(invoke.target.gameObject)) continue;
+                time = invoke.next;
+                invokes.Add((invoke.target, invoke.method, time + invoke.rate, invoke.rate));
+                invoke.method.Invoke(invoke.target, null);
             }
             time = end;
         }
@@ -181,7 +142,7 @@ namespace UnityEngine
     {
         private static readonly System.Random generator = new System.Random();
 
-        // Ints: min to max-1, max excluded.
+        // Ints: max is excluded.
         public static int Range(int min, int max) => generator.Next(min, max);
     }
 
@@ -189,19 +150,13 @@ namespace UnityEngine
     {
         public float x, y, z;
 
-        public Vector3(float x, float y, float z)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-        }
+        public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
 
         public override string ToString() => $"({x}, {y}, {z})";
     }
 
     public struct Quaternion
     {
-        public float x, y, z, w;
-        public static readonly Quaternion identity = new Quaternion { w = 1 };
+        public static readonly Quaternion identity;
     }
 }

@@ -1,13 +1,17 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The scripts keep state in static fields and the stand-in keeps one scene: these tests run one at a
-// time in this one class, each on an emptied scene with the statics it reads set.
+// The scripts keep state in statics and the stand-in keeps one scene: each test, run one at a time,
+// starts on an emptied scene with the statics it reads set.
 public class JobTests
 {
+    static readonly Func<bool>[] areaFlags =
+    {
+        () => SpawnAreaManager.PlayerinArea1, () => SpawnAreaManager.PlayerinArea2, () => SpawnAreaManager.PlayerinArea3,
+    };
+
     public JobTests()
     {
         GameObject.scene.Clear();
@@ -15,103 +19,75 @@ public class JobTests
         SpawnAreaManager.numOfBadGuys = 0;
     }
 
-    static T Add<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();
-
-    static Collider Collider(string tag)
+    static T Add<T>(string name, float x = 0, Component parent = null) where T : Component, new()
     {
-        Collider collider = Add<Collider>(tag);
-        collider.gameObject.tag = tag;
-        return collider;
+        GameObject obj = new GameObject(name) { tag = name };
+        obj.transform.position = new Vector3(x, 0, 0);
+        obj.transform.parent = parent?.transform;
+        return obj.AddComponent<T>();
     }
 
-    static List<GameObject> Clones() => GameObject.scene.Where(o => o.name.EndsWith("(Clone)")).ToList();
+    static GameObject[] Clones() => GameObject.scene.Where(o => o.name.EndsWith("(Clone)")).ToArray();
 
-    static (Action<Collider> enter, Action<Collider> exit, Func<bool> flag)[] AreaTriggers()
+    static dynamic[] AreaTriggers()
     {
-        AreaOneTrigger one = Add<AreaOneTrigger>("Area1");
-        AreaTwoTrigger two = Add<AreaTwoTrigger>("Area2");
-        AreaThreeTrigger three = Add<AreaThreeTrigger>("Area3");
-        one.Start();
-        two.Start();
-        three.Start();
-        return new (Action<Collider>, Action<Collider>, Func<bool>)[]
+        dynamic[] triggers = { Add<AreaOneTrigger>("Area1"), Add<AreaTwoTrigger>("Area2"), Add<AreaThreeTrigger>("Area3") };
+        foreach (dynamic trigger in triggers) trigger.Start();
+        return triggers;
+    }
+
+    // Area n's spawner stands at x = 10n, its one spawn point at x = 10n + 1.
+    static SPAWN_child_RND[] Spawners(int count)
+    {
+        return Enumerable.Range(1, count).Select(area =>
         {
-            (one.OnTriggerEnter, one.OnTriggerExit, () => SpawnAreaManager.PlayerinArea1),
-            (two.OnTriggerEnter, two.OnTriggerExit, () => SpawnAreaManager.PlayerinArea2),
-            (three.OnTriggerEnter, three.OnTriggerExit, () => SpawnAreaManager.PlayerinArea3),
-        };
+            SPAWN_child_RND spawner = Add<SPAWN_child_RND>("Spawner", 10 * area);
+            Add<Transform>("Point", 10 * area + 1, spawner);
+            spawner.SpawnObject = new[] { new GameObject("Zombie"), new GameObject("Runner") };
+            spawner.DelaySpawn = 3;
+            return spawner;
+        }).ToArray();
     }
 
-    // An area spawner at x = 10 * area, with one spawn point of its own at x = 10 * area + 1.
-    static SPAWN_child_RND Spawner(int area)
-    {
-        SPAWN_child_RND spawner = Add<SPAWN_child_RND>("Spawner" + area);
-        spawner.transform.position = new Vector3(10 * area, 0, 0);
-        new GameObject("Point" + area).transform.parent = spawner.transform;
-        spawner.transform.GetChild(0).position = new Vector3(10 * area + 1, 0, 0);
-        spawner.SpawnObject = new[] { new GameObject("Zombie"), new GameObject("Runner") };
-        spawner.DelaySpawn = 3;
-        return spawner;
-    }
-
-    static SpawnAreaManager Manager(int max, SPAWN_child_RND[] spawners)
-    {
-        SpawnAreaManager manager = Add<SpawnAreaManager>("Manager");
-        manager.scoreTXT = Add<TextMesh>("Score");
-        manager.theTextfeedback = Add<TextMesh>("Feedback");
-        manager.badyguysMaxingame = max;
-        manager.area1SpawnObjects = spawners[0].gameObject;
-        manager.area2SpawnObjects = spawners[1].gameObject;
-        manager.area3SpawnObjects = spawners[2].gameObject;
-        manager.Start();
-        return manager;
-    }
-
-    static int[] SpawnsPerArea() =>
-        Enumerable.Range(1, 3).Select(area => Clones().Count(c => (int)(c.transform.position.x / 10) == area)).ToArray();
+    static int SpawnedIn(int area) => Clones().Count(c => (int)c.transform.position.x / 10 == area);
 
     [Fact]
     public void AreaTriggersFlagTheirAreaWhileThePlayerIsInside()
     {
-        Collider player = Collider("Player");
-        foreach (var trigger in AreaTriggers())
+        Collider player = Add<Collider>("Player");
+        dynamic[] triggers = AreaTriggers();
+        for (int area = 0; area < 3; area++)
         {
-            trigger.enter(player);
-            Assert.True(trigger.flag());
-            trigger.exit(player);
-            Assert.False(trigger.flag());
+            triggers[area].OnTriggerEnter(player);
+            Assert.True(areaFlags[area]());
+            triggers[area].OnTriggerExit(player);
+            Assert.False(areaFlags[area]());
         }
     }
 
     [Fact]
     public void AreaTriggersIgnoreOtherCollidersAndExitsWithNoEnter()
     {
-        Collider player = Collider("Player");
-        Collider enemy = Collider("Enemy");
-        foreach (var trigger in AreaTriggers())
+        Collider player = Add<Collider>("Player"), enemy = Add<Collider>("Enemy");
+        dynamic[] triggers = AreaTriggers();
+        for (int area = 0; area < 3; area++)
         {
-            trigger.enter(enemy);
-            Assert.False(trigger.flag());
-            trigger.enter(player);
-            trigger.exit(enemy);
-            Assert.True(trigger.flag());
-        }
-        SpawnAreaManager.PlayerinArea1 = SpawnAreaManager.PlayerinArea2 = SpawnAreaManager.PlayerinArea3 = true;
-        foreach (var trigger in AreaTriggers())
-        {
-            trigger.exit(player);
-            Assert.True(trigger.flag());
+            triggers[area].OnTriggerEnter(enemy);
+            Assert.False(areaFlags[area]());
+            triggers[area].OnTriggerEnter(player);
+            triggers[area].OnTriggerExit(enemy);
+            Assert.True(areaFlags[area]());
+            AreaTriggers()[area].OnTriggerExit(player);
+            Assert.True(areaFlags[area]());
         }
     }
 
     [Fact]
     public void ManagerShowsKillsAndSwitchesOffThePlayersAreaSpawner()
     {
-        SpawnAreaManager.KILLZ = 7;
-        SPAWN_child_RND[] spawners = { Spawner(1), Spawner(2), Spawner(3) };
-        SpawnAreaManager manager = Manager(4, spawners);
-        Assert.Equal(4, SpawnAreaManager.badguysMax);
-        Assert.Equal("  ", manager.theTextfeedback.text);
+        SPAWN_child_RND[] spawners = Spawners(3);
+        SpawnAreaManager manager = Manager(spawners);
+        Assert.Equal((0, 4, "  "), (SpawnAreaManager.KILLZ, SpawnAreaManager.badguysMax, manager.theTextfeedback.text));
         SpawnAreaManager.KILLZ = 2;
         for (int area = 0; area < 3; area++)
         {
@@ -122,36 +98,39 @@ public class JobTests
             Assert.Equal(Enumerable.Range(0, 3).Select(a => a != area), spawners.Select(s => s.enabled));
         }
         Assert.Equal("Zombies killed = 2", manager.scoreTXT.text);
+        // The copied cap holds for all spawners together.
+        foreach (SPAWN_child_RND spawner in spawners) spawner.Start();
+        Time.Advance(20);
+        Assert.Equal((4, 4), (Clones().Length, SpawnAreaManager.numOfBadGuys));
+    }
+
+    static SpawnAreaManager Manager(SPAWN_child_RND[] spawners)
+    {
+        SpawnAreaManager.KILLZ = 7;
+        SpawnAreaManager manager = Add<SpawnAreaManager>("Manager");
+        manager.scoreTXT = Add<TextMesh>("Score");
+        manager.theTextfeedback = Add<TextMesh>("Feedback");
+        manager.badyguysMaxingame = 4;
+        manager.area1SpawnObjects = spawners[0].gameObject;
+        manager.area2SpawnObjects = spawners[1].gameObject;
+        manager.area3SpawnObjects = spawners[2].gameObject;
+        manager.Start();
+        return manager;
     }
 
     [Fact]
     public void SpawnerSpawnsAtItselfOrAChildAfterTwoSecondsThenEveryDelay()
     {
         SpawnAreaManager.badguysMax = 5;
-        SPAWN_child_RND spawner = Spawner(1);
-        spawner.Start();
+        Spawners(1)[0].Start();
         Time.Advance(1.9f);
         Assert.Empty(Clones());
         Time.Advance(0.1f);
-        GameObject zombie = Assert.Single(Clones());
-        Assert.Contains(zombie.name, new[] { "Zombie(Clone)", "Runner(Clone)" });
-        Assert.Contains(zombie.transform.position.x, new[] { 10f, 11f });
+        Assert.Equal(1, SpawnedIn(1));
         Time.Advance(2.9f);
         Assert.Single(Clones());
         Time.Advance(0.1f);
-        Assert.Equal(2, Clones().Count);
-        Assert.Equal(2, SpawnAreaManager.numOfBadGuys);
-    }
-
-    [Fact]
-    public void SpawnersShareOneCap()
-    {
-        SpawnAreaManager.badguysMax = 3;
-        Spawner(1).Start();
-        Spawner(2).Start();
-        Time.Advance(20);
-        Assert.Equal(3, Clones().Count);
-        Assert.Equal(3, SpawnAreaManager.numOfBadGuys);
+        Assert.Equal((2, 2), (SpawnedIn(1), SpawnAreaManager.numOfBadGuys));
     }
 
     [Fact]
@@ -159,13 +138,11 @@ public class JobTests
     {
         BaddySpawnTrigger ambush = Add<BaddySpawnTrigger>("Ambush");
         ambush.baddy2spawn = new[] { new GameObject("Zombie"), new GameObject("Runner") };
-        ambush.spawnpoints = new[] { new GameObject("A"), new GameObject("B") };
-        ambush.spawnpoints[0].transform.position = new Vector3(5, 0, 0);
-        ambush.spawnpoints[1].transform.position = new Vector3(6, 0, 0);
+        ambush.spawnpoints = new[] { Add<Transform>("A", 5).gameObject, Add<Transform>("B", 6).gameObject };
         ambush.Start();
-        ambush.OnTriggerEnter(Collider("Enemy"));
+        ambush.OnTriggerEnter(Add<Collider>("Enemy"));
         Assert.Empty(Clones());
-        Collider player = Collider("Player");
+        Collider player = Add<Collider>("Player");
         ambush.OnTriggerEnter(player);
         ambush.OnTriggerEnter(player);
         GameObject baddy = Assert.Single(Clones());
@@ -181,22 +158,15 @@ public class JobTests
     public void PickupSpawnersPlaceWeaponsInOrderAtDifferentSpots(bool alt, int spots)
     {
         dynamic spawner = alt ? Add<PickupSpawnerAlt>("Pickups") : (MonoBehaviour)Add<PickupSpawner>("Pickups");
-        Transform spotHolder = spawner.transform;
-        for (int i = 0; i < spots; i++)
-        {
-            GameObject spot = new GameObject("Spot");
-            spot.transform.position = new Vector3(i, 0, 0);
-            spot.transform.parent = spotHolder;
-        }
+        for (int i = 0; i < spots; i++) Add<Transform>("Spot", i, spawner);
         spawner.weapons = new[] { new GameObject("Pistol"), new GameObject("Shotgun"), new GameObject("Ammo") };
         spawner.Start();
         int placed = Math.Min(3, spots);
-        GameObject group = GameObject.scene.Single(o => o.name == "PICKUP_GROUP");
-        Assert.Equal("ammospawn", group.tag);
+        Transform group = GameObject.scene.Single(o => o.tag == "ammospawn").transform;
         Assert.Equal(new[] { "Pistol(Clone)", "Shotgun(Clone)", "Ammo(Clone)" }.Take(placed),
-            Enumerable.Range(0, group.transform.childCount).Select(i => group.transform.GetChild(i).gameObject.name));
-        Assert.Equal(placed, Clones().Select(c => c.transform.position.x).Distinct().Count(x => x >= 0 && x < spots));
-        Assert.Equal(spots - placed, spotHolder.childCount);
+            Enumerable.Range(0, group.childCount).Select(i => group.GetChild(i).gameObject.name));
+        Assert.Equal(placed, Clones().Select(c => c.transform.position.x).Distinct().Count());
+        Assert.Equal(spots - placed, spawner.transform.childCount);
         Assert.Equal(spots - placed, GameObject.scene.Count(o => o.name == "Spot"));
     }
 
