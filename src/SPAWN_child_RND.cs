@@ -11,7 +11,7 @@ public class SPAWN_child_RND : MonoBehaviour
     public virtual void Start()
     {
         // Runs every DelaySpawn seconds after a two-second delay; disabling this component does
-        // not stop InvokeRepeating, so spawning continues while disabled.
+        // not stop InvokeRepeating, but randomSPAWNBADguy spawns nothing while disabled.
         InvokeRepeating("randomSPAWNBADguy", 2, DelaySpawn);
     }
 
@@ -21,7 +21,7 @@ public class SPAWN_child_RND : MonoBehaviour
 
     public virtual void randomSPAWNBADguy()
     {
-        if (SpawnAreaManager.numOfBadGuys < SpawnAreaManager.badguysMax)
+        if (enabled && SpawnAreaManager.numOfBadGuys < SpawnAreaManager.badguysMax)
         {
             // GetComponentsInChildren includes this object's own Transform, so the parent itself
             // can be picked as a spawn point.

@@ -32,8 +32,7 @@ public class SpawnAreaManager : MonoBehaviour
         // wins; if none are true, the enabled states stay as they were.
         if(PlayerinArea1 == enabled)
         {
-            // Setting enabled only stops Update and similar callbacks; the spawner's
-            // InvokeRepeating keeps running.
+            // The spawner's InvokeRepeating keeps running, but spawns nothing while disabled.
             area1SpawnObjects.GetComponent<SPAWN_child_RND>().enabled = false;
             area2SpawnObjects.GetComponent<SPAWN_child_RND>().enabled = true;
             area3SpawnObjects.GetComponent<SPAWN_child_RND>().enabled = true;

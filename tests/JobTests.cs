@@ -134,6 +134,25 @@ public class JobTests
     }
 
     [Fact]
+    public void OnlyThePlayersAreaSpawnerStopsSpawning()
+    {
+        SPAWN_child_RND[] spawners = Spawners(3);
+        SpawnAreaManager manager = Manager(spawners);
+        foreach (SPAWN_child_RND spawner in spawners) spawner.Start();
+        Collider player = Add<Collider>("Player");
+        dynamic[] triggers = AreaTriggers();
+        triggers[0].OnTriggerEnter(player);
+        manager.Update();
+        Time.Advance(2);
+        Assert.Equal(new[] { 0, 1, 1 }, new[] { 1, 2, 3 }.Select(SpawnedIn));
+        triggers[0].OnTriggerExit(player);
+        triggers[1].OnTriggerEnter(player);
+        manager.Update();
+        Time.Advance(3);
+        Assert.Equal(new[] { 1, 1, 2 }, new[] { 1, 2, 3 }.Select(SpawnedIn));
+    }
+
+    [Fact]
     public void BaddySpawnTriggerSpawnsOneBaddyOnThePlayersFirstEnterOnly()
     {
         BaddySpawnTrigger ambush = Add<BaddySpawnTrigger>("Ambush");
