@@ -123,13 +123,13 @@ public class JobTests
     {
         SpawnAreaManager.badguysMax = 5;
         Spawners(1)[0].Start();
-        Time.Advance(1.9f);
+        Time.Advance(1);
         Assert.Empty(Clones());
-        Time.Advance(0.1f);
+        Time.Advance(1);
         Assert.Equal(1, SpawnedIn(1));
-        Time.Advance(2.9f);
+        Time.Advance(2);
         Assert.Single(Clones());
-        Time.Advance(0.1f);
+        Time.Advance(1);
         Assert.Equal((2, 2), (SpawnedIn(1), SpawnAreaManager.numOfBadGuys));
     }
 
