@@ -6,8 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 
-namespace UnityScript.Lang { }
-
 namespace UnityEngine
 {
     public class Object
