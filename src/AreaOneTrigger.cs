@@ -23,10 +23,9 @@ public class AreaOneTrigger : MonoBehaviour
 
     public virtual void OnTriggerExit(Collider other)
     {
-        bool inmate = true;
         // Only clears the flag if this trigger set it, so an exit with no matching enter does
         // nothing.
-        if(other.tag == "Player" && triggered == inmate)
+        if(other.tag == "Player" && triggered)
         {
             SpawnAreaManager.PlayerinArea1 = false;
             triggered = false;

@@ -21,8 +21,7 @@ public class AreaThreeTrigger : MonoBehaviour
 
     public virtual void OnTriggerExit(Collider other)
     {
-        bool inmate = true;
-        if(other.tag == "Player" && triggered == inmate)
+        if(other.tag == "Player" && triggered)
         {
             SpawnAreaManager.PlayerinArea3 = false;
             triggered = false;

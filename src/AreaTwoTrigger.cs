@@ -21,8 +21,7 @@ public class AreaTwoTrigger : MonoBehaviour
 
     public virtual void OnTriggerExit(Collider other)
     {
-        bool inmate = true;
-        if(other.tag == "Player" && triggered == inmate)
+        if(other.tag == "Player" && triggered)
         {
             SpawnAreaManager.PlayerinArea2 = false;
             triggered = false;

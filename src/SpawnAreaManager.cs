@@ -26,24 +26,23 @@ public class SpawnAreaManager : MonoBehaviour
 
     public virtual void Update()
     {
-        bool enabled = true;
         scoreTXT.text = "Zombies killed = " + KILLZ;
         // Turns off spawning in the player's area only. If several flags are true, the later check
         // wins; if none are true, the enabled states stay as they were.
-        if(PlayerinArea1 == enabled)
+        if(PlayerinArea1)
         {
             // The spawner's InvokeRepeating keeps running, but spawns nothing while disabled.
             area1SpawnObjects.GetComponent<SPAWN_child_RND>().enabled = false;
             area2SpawnObjects.GetComponent<SPAWN_child_RND>().enabled = true;
             area3SpawnObjects.GetComponent<SPAWN_child_RND>().enabled = true;
         }
-        if(PlayerinArea2 == enabled)
+        if(PlayerinArea2)
         {
             area1SpawnObjects.GetComponent<SPAWN_child_RND>().enabled = true;
             area2SpawnObjects.GetComponent<SPAWN_child_RND>().enabled = false;
             area3SpawnObjects.GetComponent<SPAWN_child_RND>().enabled = true;
         }
-        if(PlayerinArea3 == enabled)
+        if(PlayerinArea3)
         {
             area1SpawnObjects.GetComponent<SPAWN_child_RND>().enabled = true;
             area2SpawnObjects.GetComponent<SPAWN_child_RND>().enabled = true;
