@@ -23,9 +23,9 @@ public class BaddySpawnTrigger : MonoBehaviour
         {
             // Random.Range with ints excludes the max, so any index is valid, but an empty array
             // throws.
-            GameObject rnd2SpawnTHis = baddy2spawn[Random.Range(0, baddy2spawn.Length)];
-            GameObject sPAWNFromThisPlace = spawnpoints[Random.Range(0, spawnpoints.Length)];
-            Instantiate(rnd2SpawnTHis, sPAWNFromThisPlace.transform.position, sPAWNFromThisPlace.transform.rotation);
+            GameObject baddyToSpawn = baddy2spawn[Random.Range(0, baddy2spawn.Length)];
+            GameObject spawnPoint = spawnpoints[Random.Range(0, spawnpoints.Length)];
+            Instantiate(baddyToSpawn, spawnPoint.transform.position, spawnPoint.transform.rotation);
             triggered = true;
         }
     }

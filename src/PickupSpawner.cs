@@ -21,11 +21,11 @@ public class PickupSpawner : MonoBehaviour
             }
             // Each chosen spot is reparented away, so it cannot be picked twice and childCount
             // shrinks by one.
-            Transform spawngroup1 = transform.GetChild(Random.Range(0, transform.childCount));
-            spawngroup1.parent  =  killobjs.transform;
+            Transform spawnPoint = transform.GetChild(Random.Range(0, transform.childCount));
+            spawnPoint.parent  =  killobjs.transform;
             // PickCount starts at zero and rises once per pass, so weapons are placed in array
             // order.
-            GameObject clone = Instantiate(weapons[PickCount], spawngroup1.position, Quaternion.identity);
+            GameObject clone = Instantiate(weapons[PickCount], spawnPoint.position, Quaternion.identity);
             PickCount = PickCount + 1;
             clone.transform.parent  =  pickgroup.transform;
         }

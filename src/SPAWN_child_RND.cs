@@ -24,8 +24,8 @@ public class SPAWN_child_RND : MonoBehaviour
         {
             // GetComponentsInChildren includes this object's own Transform, so the parent itself
             // can be picked as a spawn point.
-            Component[] myarray = GetComponentsInChildren(typeof (Transform));
-            Transform aSpawnPoint = myarray[Random.Range(0, myarray.Length)] as Transform;
+            Component[] spawnPoints = GetComponentsInChildren(typeof (Transform));
+            Transform aSpawnPoint = spawnPoints[Random.Range(0, spawnPoints.Length)] as Transform;
             Instantiate(SpawnObject[Random.Range(0, SpawnObject.Length)], aSpawnPoint.transform.position, aSpawnPoint.transform.rotation);
             // The count is shared by every spawner, so badguysMax caps all areas together.
             SpawnAreaManager.numOfBadGuys++;
